@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 
 namespace DownloadManagerGold.Core
@@ -7,9 +8,11 @@ namespace DownloadManagerGold.Core
         public static void OpenURL(string URL)
         {
             Process p = new Process();
-            p.StartInfo.FileName = URL;
-            // Shell execution hands the address to the user's default browser.
-            p.StartInfo.UseShellExecute = true;
+            // Shell execution hands the address to the user's default browser; on Unix, xdg-open does.
+            bool unix = Environment.OSVersion.Platform == PlatformID.Unix;
+            p.StartInfo.FileName = unix ? "xdg-open" : URL;
+            p.StartInfo.Arguments = unix ? "\"" + URL + "\"" : "";
+            p.StartInfo.UseShellExecute = !unix;
             p.StartInfo.RedirectStandardOutput = false;
             p.Start();
         }
