@@ -52,7 +52,6 @@ namespace DownloadManagerGold.Core
         public string LocalFile { get { return localFile; } }
         public DownloaderState State { get { return state; } }
         public Exception LastError { get { return lastError; } }
-        public int SegmentCount { get { return segments.Count; } }
 
         /// <summary>
         /// -1 until the server has given the length.

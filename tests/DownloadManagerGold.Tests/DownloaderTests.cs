@@ -26,7 +26,6 @@ namespace DownloadManagerGold.Tests
             TestServer.WaitFor(() => !downloader.IsWorking, 10);
 
             Assert.Equal(DownloaderState.Ended, downloader.State);
-            Assert.Equal(4, downloader.SegmentCount);
             Assert.Equal(data, File.ReadAllBytes(file));
             Assert.Equal(new[] { "f bytes=0-24999", "f bytes=25000-49999", "f bytes=50000-74999", "f bytes=75000-100002" },
                 server.Requests.Where(r => r.Contains("bytes")).OrderBy(r => r));
