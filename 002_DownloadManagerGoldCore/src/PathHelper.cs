@@ -21,9 +21,9 @@ namespace DownloadManagerGold.Core
             {
                 string regSubKey = @"SOFTWARE\TorroMex\Download Manager Gold\";
 
-                // CreateSubKey creates the key when absent and needs write access to the machine
-                // hive; any failure ends in the catch below.
-                using (RegistryKey registryKey = Registry.LocalMachine.CreateSubKey(regSubKey))
+                // The key is opened for reading only, which an ordinary account may do; a missing
+                // key, like any other failure, ends in the catch below.
+                using (RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(regSubKey))
                 {
                     // A missing "Location" value yields an empty string, so null only ever comes
                     // from the catch.

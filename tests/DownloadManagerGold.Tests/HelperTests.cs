@@ -30,6 +30,10 @@ namespace DownloadManagerGold.Tests
         {
             Assert.Equal("a" + Path.DirectorySeparatorChar, PathHelper.GetWithBackslash("a"));
             Assert.Equal("a" + Path.DirectorySeparatorChar, PathHelper.GetWithBackslash("a" + Path.DirectorySeparatorChar));
+            // Reading the location needs no write access to the machine hive, so it creates no key.
+            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\TorroMex\Download Manager Gold", false);
+            Assert.Null(PathHelper.ProgramFolder());
+            Assert.Null(Registry.LocalMachine.OpenSubKey(@"SOFTWARE\TorroMex\Download Manager Gold"));
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\TorroMex\Download Manager Gold\"))
                 key.SetValue("Location", "/opt/dmg");
             Assert.Equal("/opt/dmg", PathHelper.ProgramFolder());
