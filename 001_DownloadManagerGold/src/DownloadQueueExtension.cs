@@ -57,8 +57,8 @@ namespace DownloadManagerGold
         }
 
         /// <summary>
-        /// Stops the downloads and saves the queue and the downloads; serializing the queue clears
-        /// its running flag, so this is done only when the program ends.
+        /// Stops the downloads and saves the queue and the downloads; serializing the queue stops
+        /// it, so this is done only when the program ends.
         /// </summary>
         public void Dispose()
         {

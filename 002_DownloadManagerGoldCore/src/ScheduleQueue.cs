@@ -78,9 +78,8 @@ namespace DownloadManagerGold.Core
         // Used from the deserializer...Construct a list of ScheduleDownloads
         public ScheduleQueue(SerializationInfo info, StreamingContext ctxt)
         {
-            // A restored queue always starts stopped and not dirty. Its timers are created in
-            // field initializers, which deserialization does not run, so _TickTimer is null here,
-            // and StartTickTimer and StopTickTimer both check for that.
+            // A restored queue always starts stopped and not dirty. Field initializers run in this
+            // constructor too, so it has a tick timer like a new queue.
             m_bIsRunning = false;
 
             m_bOneTime = (bool)info.GetValue("bOneTime", typeof(bool));
@@ -133,8 +132,8 @@ namespace DownloadManagerGold.Core
 
         public void GetObjectData(SerializationInfo info, StreamingContext ctxt)
         {
-            // Saving the queue clears the running flag but does not stop its timers.
-            m_bIsRunning = false;
+            // Saving the queue stops it: the running flag is cleared and its timers are stopped.
+            Stop();
 
             info.AddValue("bOneTime", m_bOneTime);
             info.AddValue("bPeriodic", m_bPeriodic);
@@ -529,7 +528,8 @@ namespace DownloadManagerGold.Core
 
         private void StartTickTimer()
         {
-            if (_TickTimer == null) return;
+            // StopTickTimer drops the timer with its tick job, so each start adds the one job anew.
+            if (_TickTimer == null) _TickTimer = new Schedule.ScheduleTimer();
             _TickTimer.Error += new Schedule.ExceptionEventHandler(_TickTimer_Error);
             // BySecond with a zero offset fires once a second. Each tick calls UpdateDownloads,
             // which is what starts downloads up to the limit.
@@ -547,6 +547,8 @@ namespace DownloadManagerGold.Core
             {
                 _TickTimer.Error -= new Schedule.ExceptionEventHandler(_TickTimer_Error);
                 _TickTimer.Stop();
+                _TickTimer.Dispose();
+                _TickTimer = null;
             }
         }
 
@@ -685,7 +687,7 @@ namespace DownloadManagerGold.Core
         public void Start()
         {
             // Calling Start again while running does nothing. This keeps a second tick job and a
-            // second Error handler off _TickTimer, which is never recreated.
+            // second Error handler off _TickTimer.
             if (m_bIsRunning)
                 return;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -87,6 +88,24 @@ namespace DownloadManagerGold.Tests
 
             Thread.Sleep(3000);
             Assert.False(queue.bIsRunning);
+        }
+
+        [Fact]
+        public void RestartingOrSavingAQueueLeavesOneTickJob()
+        {
+            ScheduleQueue queue = new ScheduleQueue("Main", false, false);
+            queue.Start();
+            queue.Stop();
+            queue.Start();
+            new BinaryFormatter().Serialize(new MemoryStream(), queue);
+            Assert.False(queue.bIsRunning);
+            queue.Start();
+
+            // Each tick job runs UpdateDownloads once a second.
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            object timer = typeof(ScheduleQueue).GetField("_TickTimer", flags).GetValue(queue);
+            Assert.Single((IEnumerable)timer.GetType().GetField("_Jobs", flags).GetValue(timer));
+            queue.Stop();
         }
 
         [Fact]
