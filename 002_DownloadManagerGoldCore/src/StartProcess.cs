@@ -15,6 +15,7 @@ namespace DownloadManagerGold.Core
             p.StartInfo.UseShellExecute = !unix;
             p.StartInfo.RedirectStandardOutput = false;
             p.Start();
+            p.Dispose();
         }
     }
 }
