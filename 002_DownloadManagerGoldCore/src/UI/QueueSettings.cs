@@ -412,9 +412,11 @@ namespace DownloadManagerGold.Core.UI
                 {
                     delAction = delegate(ScheduledDownload sd, ListViewItem item) 
                     { 
-                        // The row is removed before the queue entry is deleted; the maps are not
-                        // touched here.
+                        // The row and both of its map entries are removed before the queue entry
+                        // is deleted.
                         lvwQueueFiles.Items.RemoveAt(item.Index); 
+                        mapItemToScheduledDownload.Remove(item);
+                        mapScheduledDownloadToItem.Remove(sd);
                         activeQueue.DeleteScheduledDownload(sd); 
                     };
                 }
